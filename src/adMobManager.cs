@@ -167,7 +167,7 @@ public class adMobManager : MonoBehaviour {
 			adsAllowed = false;
 		}else
         {
-            adsAllowed = false;
+            adsAllowed = true;
 
         }
     }
