@@ -39,7 +39,7 @@ public class adMobManager : MonoBehaviour {
      
         if (!PlayerPrefs.HasKey("myconcent"))
         {
-            concentPromptObj.SetActive(false);
+            concentPromptObj.SetActive(true);
         }
         else if (PlayerPrefs.GetInt("myconcent") == 0)
         {
@@ -125,18 +125,21 @@ public class adMobManager : MonoBehaviour {
         // All three show methods call the same native static method; they do not use the
         // InterstitialAd objects loaded in this class.
         UnityPlayer.CallStatic("showI");
+        UnityPlayer.Dispose();
     }
     public void ShowInterAdExit()
     {
         AndroidJavaClass UnityPlayer= new AndroidJavaClass("com.ads.AdManger");
 
         UnityPlayer.CallStatic("showI");
+        UnityPlayer.Dispose();
     }
     public void ShowInterAdLevelCompletion()
     {
         AndroidJavaClass UnityPlayer= new AndroidJavaClass("com.ads.AdManger");
 
         UnityPlayer.CallStatic("showI");
+        UnityPlayer.Dispose();
     }
 		
 

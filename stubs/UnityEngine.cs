@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: only the members that src/adMobManager.cs and the example call.
+// Stand-in for the Unity engine: only the members that src/adMobManager.cs, the example and the
+// tests call.
 // There are no scenes, inspector or phone here; what the engine would do is told through Debug.Log.
 using System.Collections.Generic;
 using System.Reflection;
@@ -91,10 +92,15 @@ namespace UnityEngine
         {
             return ints.ContainsKey(key);
         }
+
+        public static void DeleteKey(string key)
+        {
+            ints.Remove(key);
+        }
     }
 
     // On a phone this calls the game's Java class; here it only tells which static method it would call.
-    public class AndroidJavaClass
+    public class AndroidJavaClass : System.IDisposable
     {
         string className;
 
@@ -106,6 +112,11 @@ namespace UnityEngine
         public void CallStatic(string methodName)
         {
             Debug.Log(className + "." + methodName + "()");
+        }
+
+        // There is no Java reference to release here.
+        public void Dispose()
+        {
         }
     }
 }

@@ -14,12 +14,15 @@ public class AdMobManagerTests
         Console.SetOut(output);
         adMobManager.myAdmobInstance = null;
         PlayerPrefs.SetInt("OfferspecialNoAds", 0);
+        PlayerPrefs.DeleteKey("myconcent");
     }
 
     // Runs the example, which plays the engine's part, on the given lines of standard input.
-    adMobManager RunExample(int storedConsent, string input = "")
+    // A null consent leaves the key unset, as on a first launch.
+    adMobManager RunExample(int? storedConsent, string input = "")
     {
-        PlayerPrefs.SetInt("myconcent", storedConsent);
+        if (storedConsent != null)
+            PlayerPrefs.SetInt("myconcent", (int)storedConsent);
         Console.SetIn(new StringReader(input));
         typeof(adMobManager).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
         return adMobManager.myAdmobInstance;
@@ -42,10 +45,11 @@ public class AdMobManagerTests
     }
 
     [Theory]
+    [InlineData(null, true, "0")]
     [InlineData(0, false, "0")]
     [InlineData(1, true, "0")]
     [InlineData(2, true, "1")]
-    public void StartHandlesPromptAndLoadsAdsWithStoredConsent(int storedConsent, bool promptActive, string npa)
+    public void StartHandlesPromptAndLoadsAdsWithStoredConsent(int? storedConsent, bool promptActive, string npa)
     {
         adMobManager admob = RunExample(storedConsent);
 
