@@ -41,7 +41,7 @@ public class adMobManager : MonoBehaviour {
         {
             concentPromptObj.SetActive(true);
         }
-        else if (PlayerPrefs.GetInt("myconcent") == 0)
+        else if (PlayerPrefs.GetInt("myconcent") == (int)GDPRConsent.Unset)
         {
             concentPromptObj.SetActive(false);
         }
