@@ -120,26 +120,26 @@ public class adMobManager : MonoBehaviour {
     }		
     public void ShowInterAdPlay()
     {
-        AndroidJavaClass UnityPlayer= new AndroidJavaClass("com.ads.AdManger");
+        AndroidJavaClass adManagerClass= new AndroidJavaClass("com.ads.AdManger");
 
         // All three show methods call the same native static method; they do not use the
         // InterstitialAd objects loaded in this class.
-        UnityPlayer.CallStatic("showI");
-        UnityPlayer.Dispose();
+        adManagerClass.CallStatic("showI");
+        adManagerClass.Dispose();
     }
     public void ShowInterAdExit()
     {
-        AndroidJavaClass UnityPlayer= new AndroidJavaClass("com.ads.AdManger");
+        AndroidJavaClass adManagerClass= new AndroidJavaClass("com.ads.AdManger");
 
-        UnityPlayer.CallStatic("showI");
-        UnityPlayer.Dispose();
+        adManagerClass.CallStatic("showI");
+        adManagerClass.Dispose();
     }
     public void ShowInterAdLevelCompletion()
     {
-        AndroidJavaClass UnityPlayer= new AndroidJavaClass("com.ads.AdManger");
+        AndroidJavaClass adManagerClass= new AndroidJavaClass("com.ads.AdManger");
 
-        UnityPlayer.CallStatic("showI");
-        UnityPlayer.Dispose();
+        adManagerClass.CallStatic("showI");
+        adManagerClass.Dispose();
     }
 		
 
